@@ -47,40 +47,33 @@ modul.enabled = false;
 // Giriş yöntemi, alanları atanana kadar kapalı duruyor
 GameObject giris = new GameObject("Giris");
 giris.SetActive(false);
-Color normalRenk = new Color(1f, 1f, 1f, 0.5f);
-Color basiliRenk = new Color(1f, 1f, 1f, 1f);
 if (yontem == "JoystickInput")
 {
     JoystickInput joystick = giris.AddComponent<JoystickInput>();
-    joystick.joystickImage = new GameObject("Joystick", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
-    joystick.joystickAltImage = new GameObject("JoystickAlt", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+    joystick.joystickImage = Resim("Joystick").GetComponent<Image>();
+    joystick.joystickAltImage = Resim("JoystickAlt").GetComponent<Image>();
 }
 else if (yontem == "ArrowsInput")
 {
     ArrowsInput oklar = giris.AddComponent<ArrowsInput>();
     oklar.arrows = new GameObject("Oklar");
-    oklar.left = new GameObject("Sol", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
-    oklar.right = new GameObject("Sag", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
-    oklar.down = new GameObject("Asagi", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
-    oklar.up = new GameObject("Yukari", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
-    oklar.normalColor = normalRenk;
-    oklar.pressedColor = basiliRenk;
+    oklar.left = Resim("Sol");
+    oklar.right = Resim("Sag");
+    oklar.down = Resim("Asagi");
+    oklar.up = Resim("Yukari");
+    oklar.normalColor = new Color(1f, 1f, 1f, 0.5f);
+    oklar.pressedColor = new Color(1f, 1f, 1f, 1f);
 }
 else giris.AddComponent<MoveToPosInput>();
 giris.SetActive(true);
 
-// Her satır bir kare: "x y" çiftleri, sırayla parmak 0, 1, ...
+RectTransform Resim(string ad) => new GameObject(ad, typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
+
+// Her satır bir kare: o karenin dokunmaları "x y" çiftleri olarak
 string satir;
 for (int kare = 1; (satir = Console.ReadLine()) != null; kare++)
 {
-    float[] sayilar = satir.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray();
-    int oncekiParmaklar = Host.touches.Count;
-    Host.touches.Clear();
-    for (int i = 0; i + 1 < sayilar.Length; i += 2)
-    {
-        Host.touches.Add(new Touch { fingerId = i / 2, position = new Vector2(sayilar[i], sayilar[i + 1]), phase = i / 2 < oncekiParmaklar ? TouchPhase.Moved : TouchPhase.Began });
-    }
-    Host.Frame();
+    Host.Frame(satir.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray());
     Console.WriteLine($"{kare} giris ({IMobileInput.resultX:F2}, {IMobileInput.resultY:F2}) oyuncu {oyuncu.transform.position} top {top.transform.position} dusman {dusman.transform.position} sahip {kontrol.sonDokunan?.ToString() ?? "-"} boyut {kamera.GetComponent<Camera>().orthographicSize:F2} engel {engelListesi.Count(e => e.activeSelf)} modul {modul.enabled} muzik {muzik.isPlaying}");
 }
 return 0;

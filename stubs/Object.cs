@@ -2,161 +2,151 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Object
 {
-    public class Object
+    internal bool destroyed;
+
+    public static void Destroy(Object obj) => Host.destroys.Add(obj);
+
+    public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
+
+    // As in Unity, a destroyed object equals null.
+    public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
+
+    public static bool operator !=(Object a, Object b) => !(a == b);
+}
+
+public class GameObject : Object
+{
+    internal List<Component> components = new List<Component>();
+    internal bool kept;
+    public string tag;
+    public Transform transform;
+    public bool activeSelf { get; private set; } = true;
+
+    public GameObject(string name, params Type[] components)
     {
-        internal bool destroyed;
-
-        public static void Destroy(Object obj) => Host.destroys.Add(obj);
-
-        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
-
-        // As in Unity, a destroyed object equals null.
-        public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
-
-        public static bool operator !=(Object a, Object b) => !(a == b);
+        Host.scene.Add(this);
+        transform = (Transform)AddComponent(components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
+        foreach (Type type in components.Where(t => t != typeof(RectTransform))) AddComponent(type);
     }
 
-    public class GameObject : Object
+    public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+    Component AddComponent(Type type)
     {
-        internal List<Component> components = new List<Component>();
-        internal bool kept;
-        public string tag;
-        public Transform transform;
-        public bool activeSelf { get; private set; } = true;
+        Component component = (Component)Activator.CreateInstance(type);
+        component.gameObject = this;
+        components.Add(component);
+        if (activeSelf) component.Activate();
+        return component;
+    }
 
-        public GameObject(string name, params Type[] components)
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+    public bool CompareTag(string tag) => this.tag == tag;
+
+    public void SetActive(bool value)
+    {
+        if (activeSelf == value) return;
+        activeSelf = value;
+        foreach (Component component in components.ToArray())
         {
-            Host.scene.Add(this);
-            transform = (Transform)AddComponent(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
-            foreach (Type type in components)
-            {
-                if (type != typeof(RectTransform)) AddComponent(type);
-            }
-        }
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
-        Component AddComponent(Type type)
-        {
-            Component component = (Component)Activator.CreateInstance(type);
-            component.gameObject = this;
-            components.Add(component);
-            if (activeSelf) component.Activate();
-            return component;
-        }
-
-        public T GetComponent<T>()
-        {
-            foreach (Component component in components)
-            {
-                if (component is T found) return found;
-            }
-            return default;
-        }
-
-        public bool CompareTag(string tag) => this.tag == tag;
-
-        public void SetActive(bool value)
-        {
-            if (activeSelf == value) return;
-            activeSelf = value;
-            foreach (Component component in components.ToArray())
-            {
-                if (value) component.Activate();
-                else if (component.awake && component.switchedOn) component.Send("OnDisable");
-            }
-        }
-
-        public static GameObject FindWithTag(string tag) => Host.scene.Find(g => g.activeSelf && g.tag == tag);
-
-        internal void Send(string message, object argument)
-        {
-            foreach (Component component in components.ToArray()) component.Send(message, argument);
+            if (value) component.Activate();
+            else if (component.awake && component.switchedOn) component.Send("OnDisable");
         }
     }
 
-    public class Component : Object
+    public static GameObject FindWithTag(string tag) => Host.scene.Find(g => g.activeSelf && g.tag == tag);
+
+    internal void Send(string message, object argument)
     {
-        internal bool awake, started;
+        foreach (Component component in components.ToArray()) component.Send(message, argument);
+    }
+}
 
-        public GameObject gameObject { get; internal set; }
+public class Component : Object
+{
+    internal bool awake, started;
 
-        public Transform transform => gameObject.transform;
+    public GameObject gameObject { get; internal set; }
 
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public Transform transform => gameObject.transform;
 
-        internal bool switchedOn => this is not Behaviour behaviour || behaviour.enabled;
+    public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal void Activate()
+    internal bool switchedOn => this is not Behaviour behaviour || behaviour.enabled;
+
+    internal void Activate()
+    {
+        if (!awake)
         {
-            if (!awake)
-            {
-                awake = true;
-                Send("Awake");
-            }
-            if (switchedOn) Send("OnEnable");
+            awake = true;
+            Send("Awake");
         }
-
-        // Messages are called by name, private or public, as Unity does.
-        internal void Send(string message, params object[] arguments)
-        {
-            GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, arguments);
-        }
+        if (switchedOn) Send("OnEnable");
     }
 
-    public class Behaviour : Component
+    // Messages are called by name, private or public, as Unity does.
+    internal void Send(string message, params object[] arguments)
     {
-        bool isEnabled = true;
-
-        public bool enabled
-        {
-            get => isEnabled;
-            set
-            {
-                if (isEnabled == value) return;
-                isEnabled = value;
-                if (awake && gameObject.activeSelf) Send(value ? "OnEnable" : "OnDisable");
-            }
-        }
+        GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, arguments);
     }
+}
 
-    public class MonoBehaviour : Behaviour
+public class Behaviour : Component
+{
+    bool isEnabled = true;
+
+    public bool enabled
     {
-        internal List<(IEnumerator routine, float until)> routines = new List<(IEnumerator, float)>();
-
-        public void StartCoroutine(IEnumerator routine) => Resume(routine);
-
-        internal void Resume(IEnumerator routine)
+        get => isEnabled;
+        set
         {
-            if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
+            if (isEnabled == value) return;
+            isEnabled = value;
+            if (awake && gameObject.activeSelf) Send(value ? "OnEnable" : "OnDisable");
         }
     }
+}
 
-    public class WaitForSeconds
+public class MonoBehaviour : Behaviour
+{
+    internal List<(IEnumerator routine, float until)> routines = new List<(IEnumerator, float)>();
+
+    public void StartCoroutine(IEnumerator routine) => Resume(routine);
+
+    internal void Resume(IEnumerator routine)
     {
-        internal float seconds;
-
-        public WaitForSeconds(float seconds) => this.seconds = seconds;
+        if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
     }
+}
 
-    public class Transform : Component
-    {
-        public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+public class WaitForSeconds
+{
+    internal float seconds;
 
-        public Vector3 forward => rotation * Vector3.forward;
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
+}
 
-        public Vector3 right => rotation * Vector3.right;
+public class Transform : Component
+{
+    public Vector3 position;
+    public Quaternion rotation = Quaternion.identity;
 
-        public Vector3 InverseTransformPoint(Vector3 position) => Quaternion.Inverse(rotation) * (position - this.position);
-    }
+    public Vector3 forward => rotation * Vector3.forward;
 
-    public class RectTransform : Transform
-    {
-        public Vector2 sizeDelta;
-    }
+    public Vector3 right => rotation * Vector3.right;
+
+    public Vector3 InverseTransformPoint(Vector3 position) => Quaternion.Inverse(rotation) * (position - this.position);
+}
+
+public class RectTransform : Transform
+{
+    public Vector2 sizeDelta;
 }

@@ -1,0 +1,15 @@
+// Stands in for the Unity engine's UI and event system, which can't run here: only the parts the scripts call.
+namespace UnityEngine.UI
+{
+    public class Image : MonoBehaviour
+    {
+        public Color color = new Color(1f, 1f, 1f, 1f);
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class StandaloneInputModule : Behaviour
+    {
+    }
+}
