@@ -1,5 +1,4 @@
-// Stands in for the Unity engine, which can't run here: the components, time, screen, input and physics
-// that the scripts call. No renderer, sound, layout or physics engine: bodies only move and meet.
+// Stands in for the Unity engine, which can't run here: the components, time, input and physics that the scripts call.
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -34,7 +33,6 @@ public static class Input
 
     public static Touch GetTouch(int index) => Host.touches[index];
 
-    // On a phone Unity gives the first touch's position.
     public static Vector3 mousePosition => touchCount > 0 ? Host.touches[0].position : Vector3.zero;
 }
 
@@ -57,17 +55,12 @@ public enum ForceMode { Force, Impulse }
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public float mass = 1f;
 
-    public Vector3 position
-    {
-        get => transform.position;
-        set => transform.position = value;
-    }
+    public Vector3 position => transform.position;
 
     public void MovePosition(Vector3 position) => transform.position = position;
 
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * ((mode == ForceMode.Force ? Time.deltaTime : 1f) / mass);
+    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * (mode == ForceMode.Force ? Time.deltaTime : 1f); // mass 1
 }
 
 public class Collision
@@ -87,7 +80,7 @@ public struct RaycastHit
 
 public static class Physics
 {
-    // Casts against the ground planes of Host.grounds and gives the nearest hit.
+    // The nearest hit on the ground planes of Host.grounds.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
         hitInfo = default;
@@ -105,7 +98,7 @@ public static class Physics
     }
 }
 
-// No mesh: the field is open and the agent walks straight to its destination.
+// No mesh: the agent walks straight to its destination.
 public class NavMeshAgent : Behaviour
 {
     public Vector3 destination, nextPosition;
