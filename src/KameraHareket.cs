@@ -16,7 +16,6 @@ public class KameraHareket : MonoBehaviour
         top = GameObject.FindWithTag("Top").transform;
         cam = GetComponent<Camera>();
         aspectRatio = (float)Screen.width / (float)Screen.height;
-        if (Screen.width < Screen.height) aspectRatio = 1f / aspectRatio; 
         deltaVektor = -tr.forward * 25f;
         tr.position = player.position + deltaVektor;
     } // Kamera, cisimlere daha uzakta olan tarafa göre boyutlarını ayarlıyor

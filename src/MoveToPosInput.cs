@@ -36,7 +36,7 @@ public class MoveToPosInput : IMobileInput
                 else if (parmakID == dokunma.fingerId)
                 {
                     dokunmaOldu = true;
-                    Vector2 inputVektor = Input.mousePosition - cam.WorldToScreenPoint(player.position);
+                    Vector2 inputVektor = dokunma.position - (Vector2)cam.WorldToScreenPoint(player.position);
                     if (inputVektor != Vector2.zero) result = inputVektor.normalized; // Normalize ediliyor
                     
                 }

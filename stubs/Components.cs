@@ -1,4 +1,4 @@
-// Stands in for the Unity engine, which can't run here: the components, time, input and physics that the scripts call.
+// Stands in for the Unity engine: the components, time, input and physics that the scripts call.
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -18,7 +18,7 @@ public static class Screen
     public static int width, height;
 }
 
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+public enum TouchPhase { Began, Moved }
 
 public struct Touch
 {
@@ -32,8 +32,6 @@ public static class Input
     public static int touchCount => Host.touches.Count;
 
     public static Touch GetTouch(int index) => Host.touches[index];
-
-    public static Vector3 mousePosition => touchCount > 0 ? Host.touches[0].position : Vector3.zero;
 }
 
 public class Camera : Behaviour

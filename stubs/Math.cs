@@ -1,4 +1,4 @@
-// Stands in for the Unity engine, which can't run here: its vectors, rotations, numbers and colours.
+// Stands in for the Unity engine: its vectors, rotations, numbers and colours.
 using System;
 using Num = System.Numerics;
 

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine, which can't run here: objects, components and the messages they get.
+// Stands in for the Unity engine: objects, components and the messages they get.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's UI and event system, which can't run here: only the parts the scripts call.
+// Stands in for the Unity engine's UI and event system: only the parts the scripts call.
 namespace UnityEngine.UI
 {
     public class Image : MonoBehaviour

@@ -125,5 +125,11 @@ public class MoveToPosInputTest
         Assert.Equal(0f, IMobileInput.resultY, 4);
         Host.Frame();
         Assert.Equal(0f, IMobileInput.resultX);
+        Time.timeScale = 0f;
+        Host.Frame(600f, 240f);
+        Time.timeScale = 1f;
+        Host.Frame(600f, 240f, 400f, 440f); // İkinci parmak izleniyor
+        Host.Frame(600f, 240f, 400f, 440f);
+        Assert.Equal(1f, IMobileInput.resultY, 4);
     }
 }

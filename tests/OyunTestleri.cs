@@ -202,6 +202,15 @@ public class KameraHareketTest
     {
         Assert.Equal(4f, Kamera(new Vector3(1f, 0.5f, 0f), 200).orthographicSize, 3);
     }
+
+    [Fact]
+    public void DikEkrandaYandakiTopuDaGosterir()
+    {
+        Camera kamera = Kamera(new Vector3(20f, 0.5f, 0f), 0);
+        (Screen.width, Screen.height) = (480, 800);
+        Kareler(200);
+        Assert.Equal(17.667f, kamera.orthographicSize, 3); // 20 / (480 / 800) * 0.5 + 1
+    }
 }
 
 public class EventSystemDelayTest
