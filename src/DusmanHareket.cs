@@ -5,7 +5,7 @@ public class DusmanHareket : MonoBehaviour
     NavMeshAgent yapayZeka;
     Transform tr;
     Rigidbody rb;
-    Transform player;
+    Transform top;
     Vector3 oncekiPozisyon;
     public LayerMask zeminLayer;
     public float minimumRelativeHiz = 100f;
@@ -16,7 +16,7 @@ public class DusmanHareket : MonoBehaviour
         tr = transform;
         rb = GetComponent<Rigidbody>();
         oncekiPozisyon = tr.position;
-        player = GameObject.FindWithTag("Top").transform;
+        top = GameObject.FindWithTag("Top").transform;
         GetComponent<Animator>().SetBool("Hareket", true);
         yapayZeka.updatePosition = false;
         yapayZeka.updateRotation = false;
@@ -25,7 +25,7 @@ public class DusmanHareket : MonoBehaviour
     void Update()
     {
         if (Mathf.Abs(tr.position.y) > 10f) tr.position = oncekiPozisyon; // NavMesh'in bazen etraftan atan şekilde bozulduğu olur
-        yapayZeka.destination = player.position;
+        yapayZeka.destination = top.position;
         Vector3 hedefPozisyon = yapayZeka.nextPosition;
         Vector3 hedefDogrultu = hedefPozisyon - tr.position;
 
