@@ -63,8 +63,8 @@ public class KarakterHareket : MonoBehaviour
     {
         if (temas.gameObject.CompareTag("Top")) // Eğer topa bakarak vurursa top ileri yönde hareket ediyor
         {
-            Vector3 hedefPozisyon = temas.transform.position - tr.position;
-            float hedefAcisi = Vector3.Angle(tr.forward, hedefPozisyon);
+            Vector3 hedefDogrultu = temas.transform.position - tr.position;
+            float hedefAcisi = Vector3.Angle(tr.forward, hedefDogrultu);
             if (hedefAcisi <= 45f)
             {
                 temas.rigidbody.AddForce(tr.forward * 1f, ForceMode.Impulse);
