@@ -15,7 +15,7 @@ public class KameraHareket : MonoBehaviour
         player = GameObject.FindWithTag("Player").transform;
         top = GameObject.FindWithTag("Top").transform;
         cam = GetComponent<Camera>();
-        aspectRatio = (float)Screen.width / (float)Screen.height;
+        aspectRatio = (float)Screen.width / Screen.height;
         deltaVektor = -tr.forward * 25f;
         tr.position = player.position + deltaVektor;
     } // Kamera, cisimlere daha uzakta olan tarafa göre boyutlarını ayarlıyor
