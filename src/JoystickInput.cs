@@ -5,7 +5,7 @@ public class JoystickInput : IMobileInput
 {
     
     private Vector2 dokunulanNokta; // Alt joystickin ortası
-    private int parmakID = - 1; // Touch id'si
+    private int parmakID = -1; // Touch id'si
     private float yaricap; // 2 joystick merkezi arasındaki uzaklıkların yarıçapa bölünmeden önceki değerleri ekranın yüksekliğine bağımlı olacak şekilde kullanılıyor
     private float yaricapSqr;
     private float _1BoluYaricap;
